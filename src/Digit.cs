@@ -69,7 +69,7 @@ public class Digit : MonoBehaviour
 	private Vector3 CalcPosition()
 	{
 		Vector3 newPos = transform.localPosition;
-		newPos.y += RotationSpeed * -54.0f * 10.0f * Time.deltaTime;
+		newPos.y += RotationSpeed * 54.0f * 10.0f * Time.deltaTime;
 		if (newPos.y < UPPER_LIMIT) {
 			// Keeps the overshoot, so y = -270 becomes 270.
 			newPos.y = LOWER_LIMIT + (newPos.y - UPPER_LIMIT);

@@ -1,0 +1,9 @@
+public enum StringKeys {
+	Quit,
+	FailTitle,
+	FailBody,
+	WinTitle,
+	WinBody,
+	CompletedTitle,
+	CompletedBody
+}
