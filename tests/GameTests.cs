@@ -47,6 +47,13 @@ public class GameTests {
 		}
 	}
 
+	private static void AssertWonAndGoesOnTo(int level) {
+		Assert.Equal("Well done!", Text("/FinishOverlay/finish-title"));
+		Click("/FinishOverlay/OkFrame/OkHover");
+		Play("wait 0.1");
+		Assert.Equal(level, Application.loadedLevel);
+	}
+
 	private static string Text(string path) {
 		return GameObject.Find(path).GetComponent<OTTextSprite>().text;
 	}
@@ -90,10 +97,7 @@ public class GameTests {
 		CrushGrains(5);
 		Assert.True(GameObject.Find("/MaltHeapController/malt-1").GetComponent<OTSprite>().alpha > 0.0f);
 		Play("wait 20");
-		Assert.Equal("Well done!", Text("/FinishOverlay/finish-title"));
-		Click("/FinishOverlay/OkFrame/OkHover");
-		Play("wait 0.1");
-		Assert.Equal(2, Application.loadedLevel);
+		AssertWonAndGoesOnTo(2);
 	}
 
 	[Fact]
@@ -119,10 +123,7 @@ public class GameTests {
 		StartRound();
 		Rub(0.8f, 20.0f);
 		Play("wait 1");
-		Assert.Equal("Well done!", Text("/FinishOverlay/finish-title"));
-		Click("/FinishOverlay/OkFrame/OkHover");
-		Play("wait 0.1");
-		Assert.Equal(3, Application.loadedLevel);
+		AssertWonAndGoesOnTo(3);
 	}
 
 	[Fact]
