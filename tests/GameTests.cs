@@ -17,7 +17,11 @@ public class GameTests {
 	}
 
 	private static void Click(string path) {
-		Vector3 point = Camera.allCameras[0].WorldToScreenPoint(GameObject.Find(path).transform.position);
+		Click(GameObject.Find(path));
+	}
+
+	private static void Click(GameObject target) {
+		Vector3 point = Camera.allCameras[0].WorldToScreenPoint(target.transform.position);
 		Play(FormattableString.Invariant($"click {point.x} {point.y}"));
 	}
 
@@ -34,8 +38,7 @@ public class GameTests {
 				Play("wait 0.1");
 				continue;
 			}
-			Vector3 point = Camera.allCameras[0].WorldToScreenPoint(grain.transform.position);
-			Play(FormattableString.Invariant($"click {point.x} {point.y}"));
+			Click(grain);
 			count--;
 		}
 	}
