@@ -23,8 +23,7 @@ public class GrainTapDetector : MonoBehaviour {
 		crushGrain.SetActive(false);
 		mainGrain.SetActive(true);
 		
-		// These values are per second, while the per-frame increment below is added without
-		// deltaTime.
+		// These values are per second, as is the fall acceleration below.
 		speed = Random.Range(220.0f, 396.00003f);
 		angleSpeed = Random.Range(40.0f, 240.0f);
 		scoreCounter = GameObject.Find("/ScoreCounter").GetComponent<ScoreCounter>();
@@ -76,8 +75,8 @@ public class GrainTapDetector : MonoBehaviour {
 			angles.y += angleSpeed * Time.deltaTime;
 			
 			mainGrain.transform.eulerAngles = angles;
-			// Added per frame, so the fall speed grows faster at higher frame rates.
-			speed += 4.4f;
+			// 4.4 a frame at 30 frames a second.
+			speed += 132.0f * Time.deltaTime;
 		}
 	}
 

@@ -95,7 +95,7 @@ public class MaltGameLogic : AbstractButtonCoordinator {
 		if (State == GameState.Started) {
 			
 			// förse med korn
-			if (instantiated <= maxInstantiate && gameClock.GameTime > lastInstantiateTime + instantiateInterval) {
+			if (instantiated < maxInstantiate && gameClock.GameTime > lastInstantiateTime + instantiateInterval) {
 				
 				// update the time to now
 				lastInstantiateTime = gameClock.GameTime;

@@ -36,6 +36,7 @@ public class MaltHeapController : MonoBehaviour {
 	}
 	
 	public void FadeHeap() {
+		StopAllCoroutines();
 		currentMaltLevel = 0;
 		foreach (OTSprite sprite in malt) {
 			sprite.alpha = 0.0f;

@@ -35,9 +35,9 @@ public class MicControlC : MonoBehaviour {
 	
 	void OnGUI(){
 		MicDeviceGUI(Screen.width/2 - 150, Screen.height/2 - 75, 300, 100, 10, -300);
-		if (Microphone.IsRecording(selectedDevice)) {
-			// The flush timer advances once per OnGUI call, by the fixed timestep.
-			ramFlushTimer += Time.fixedDeltaTime;
+		if (Microphone.IsRecording(selectedDevice) && Event.current.type == EventType.Repaint) {
+			// The flush timer advances once a frame, on the repaint event, by the frame's time.
+			ramFlushTimer += Time.deltaTime;
 			RamFlush();
 		}
 	}

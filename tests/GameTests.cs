@@ -33,12 +33,12 @@ public class GameTests {
 
 	private static void CrushGrains(int count) {
 		while (count > 0) {
-			GameObject grain = GameObject.Find("mainGrain");
-			if (grain == null || grain.transform.position.y < 0 || grain.transform.position.y > 450) {
+			GrainTapDetector grain = UnityEngine.Object.FindObjectsOfType<GrainTapDetector>().FirstOrDefault(g => g.mainGrain.activeSelf && g.transform.position.y >= 0 && g.transform.position.y <= 450);
+			if (grain == null) {
 				Play("wait 0.1");
 				continue;
 			}
-			Click(grain);
+			Click(grain.mainGrain);
 			count--;
 		}
 	}
@@ -106,8 +106,10 @@ public class GameTests {
 	[Fact]
 	public void LostMaltRoundRetriedStartsFromStartScoreAndRegrowsHeap() {
 		StartRound();
+		GameObject.Find("/MaltHeapController").GetComponent<MaltHeapController>().maltFadeSpeed = 10.0f;
+		Play("wait 15");
 		CrushGrains(2);
-		Play("wait 20");
+		Play("wait 5");
 		Assert.Equal("Too bad!", Text("/FinishOverlay/finish-title"));
 		Click("/FinishOverlay/OkFrame/OkHover");
 		Play("wait 0.6");

@@ -40,6 +40,10 @@ namespace UnityEngine {
 			Engine.StartCoroutine(this, routine);
 		}
 
+		public void StopAllCoroutines() {
+			Engine.StopAllCoroutines(this);
+		}
+
 		public static void print(object message) {
 			System.Console.WriteLine(message);
 		}

@@ -47,7 +47,7 @@ namespace UnityEngine {
 			}
 			Send("Update");
 			foreach (Routine routine in due) {
-				if (!routine.owner.gameObject.activeInHierarchy || !Step(routine)) {
+				if (routines.Contains(routine) && (!routine.owner.gameObject.activeInHierarchy || !Step(routine))) {
 					routines.Remove(routine);
 				}
 			}
@@ -74,6 +74,10 @@ namespace UnityEngine {
 			if (Step(routine)) {
 				routines.Add(routine);
 			}
+		}
+
+		internal static void StopAllCoroutines(MonoBehaviour owner) {
+			routines.RemoveAll(routine => routine.owner == owner);
 		}
 
 		static void Load(int level) {

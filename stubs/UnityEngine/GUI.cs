@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate GUI and textures: sliders and buttons follow the host's mouse, nothing is drawn.
+// Stand-in for Unity's immediate GUI and textures: sliders and buttons follow the host's mouse, nothing is drawn, and OnGUI runs once a frame as the repaint event.
 namespace UnityEngine {
 	public class Texture : Object {
 		public int width;
@@ -8,6 +8,15 @@ namespace UnityEngine {
 	public class GUIStyle {
 		public float fixedWidth;
 		public float fixedHeight;
+	}
+
+	public enum EventType {
+		Repaint
+	}
+
+	public class Event {
+		public static readonly Event current = new Event();
+		public EventType type = EventType.Repaint;
 	}
 
 	public static class GUI {
