@@ -107,13 +107,13 @@ public class HopsGame : AbstractButtonCoordinator {
 		// Projects the slider's world bounds to screen space. GUI y runs down from the top, hence
 		// Screen.height - y. E.g. centre y 100, height 40, screen 800 gives top = 800 - 100 - 20 =
 		// 680.
-		Vector3 sliderhalfsize = slider.transform.position - sliderBackground.transform.localScale * 0.5f;
-		Vector3 sliderhalfsize2 = slider.transform.position + sliderBackground.transform.localScale * 0.5f;
-		Vector3 unityposLT = Camera.allCameras[0].WorldToScreenPoint(sliderhalfsize);
-		Vector3 unityposRB = Camera.allCameras[0].WorldToScreenPoint(sliderhalfsize2);
-		Vector3 diff = unityposRB - unityposLT;
-		Vector3 unityposCenter = Camera.allCameras[0].WorldToScreenPoint(slider.transform.position);
-		sliderBackgroundRect = new Rect(unityposCenter.x - diff.x * 0.5f, Screen.height - unityposCenter.y - diff.y * 0.5f, diff.x, diff.y);
+		Vector3 sliderMinCorner = slider.transform.position - sliderBackground.transform.localScale * 0.5f;
+		Vector3 sliderMaxCorner = slider.transform.position + sliderBackground.transform.localScale * 0.5f;
+		Vector3 screenMinCorner = Camera.allCameras[0].WorldToScreenPoint(sliderMinCorner);
+		Vector3 screenMaxCorner = Camera.allCameras[0].WorldToScreenPoint(sliderMaxCorner);
+		Vector3 screenSize = screenMaxCorner - screenMinCorner;
+		Vector3 screenCenter = Camera.allCameras[0].WorldToScreenPoint(slider.transform.position);
+		sliderBackgroundRect = new Rect(screenCenter.x - screenSize.x * 0.5f, Screen.height - screenCenter.y - screenSize.y * 0.5f, screenSize.x, screenSize.y);
 		
 		// göm sliderpeggen
 		sliderPegStyle.fixedWidth = 0;
@@ -155,8 +155,8 @@ public class HopsGame : AbstractButtonCoordinator {
 	private void UpdateGame() {
 		// flytta "rattens" högra kant i samma storlek som sliderns vänstra
 
-		float newY = sliderBackground.position.x + Mathf.Lerp((-sliderBackground.size.x + sliderButton.size.x) * 0.5f, (sliderBackground.size.x - sliderButton.size.x) * 0.5f, Heat);		
-		sliderButton.position = new Vector2(newY, sliderButton.position.y);
+		float newX = sliderBackground.position.x + Mathf.Lerp((-sliderBackground.size.x + sliderButton.size.x) * 0.5f, (sliderBackground.size.x - sliderButton.size.x) * 0.5f, Heat);		
+		sliderButton.position = new Vector2(newX, sliderButton.position.y);
 		
 		if (Input.GetKeyUp(KeyCode.D)) {
 			Score += 100000;	
