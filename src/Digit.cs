@@ -23,14 +23,14 @@ public class Digit : MonoBehaviour
 	/// <summary>
 	/// 54 units per digit, so 0 maps to 277 and 9 to -209.
 	/// </summary>
-	private float DigitIndex(int digit)
+	private float DigitPosition(int digit)
 	{
 		return -54.0f * digit + LOWER_LIMIT;
 	}
 
 	public void SpinToNumber()
 	{
-		TargetPosition = DigitIndex(TargetDigit);
+		TargetPosition = DigitPosition(TargetDigit);
 		spinRunning = true;
 	}
 	

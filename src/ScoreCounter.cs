@@ -84,21 +84,21 @@ public class ScoreCounter : MonoBehaviour
 	private void StartSpin()
 	{
 		// Convert the score to an integer array
-		int[] int_scoreDigits = new int[DigitCount];
+		int[] scoreDigits = new int[DigitCount];
 		// For example 1234 points gives 49 steps, so four wheels show 0049; higher digits that
 		// don't fit are dropped.
-		int tempDigit = Score / 25;	// 25 pts for every digit step
+		int steps = Score / 25;	// 25 pts for every digit step
 		for (int i = DigitCount - 1; i >= 0; i--) {
-			int_scoreDigits[i] = tempDigit % 10;
-			tempDigit /= 10;
+			scoreDigits[i] = steps % 10;
+			steps /= 10;
 		}
 
 		// Spin each digit towards the new target digit
-		for (int spinning = 0; spinning < DigitCount; spinning++) {
+		for (int i = 0; i < DigitCount; i++) {
 			// Only wheels whose digit changes are restarted.
-			if (digits[spinning].TargetDigit != int_scoreDigits[spinning]) {
-				digits[spinning].TargetDigit = int_scoreDigits[spinning];
-				digits[spinning].SpinToNumber();
+			if (digits[i].TargetDigit != scoreDigits[i]) {
+				digits[i].TargetDigit = scoreDigits[i];
+				digits[i].SpinToNumber();
 			}
 		}	
 	}
