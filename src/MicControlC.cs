@@ -28,7 +28,7 @@ public class MicControlC : MonoBehaviour {
 		GetComponent<AudioSource>().loop = true;
 		GetComponent<AudioSource>().mute = true;
 		// Needs at least one microphone, or indexing devices[0] throws.
-		selectedDevice = Microphone.devices[0].ToString();
+		selectedDevice = Microphone.devices[0];
 		micSelected = true;
 		GetMicCaps();
 	}
@@ -49,9 +49,9 @@ public class MicControlC : MonoBehaviour {
 			for (int i = 0; i < Microphone.devices.Length; i++) {
 				// Each button is offset by width + buttonSpaceLeft and height + buttonSpaceTop.
 				// With width 300 and -300 spacing, they stack in one column.
-				if (GUI.Button(new Rect (left + (width + buttonSpaceLeft) * i, top + (height + buttonSpaceTop) * i, width, height), Microphone.devices[i].ToString())){
+				if (GUI.Button(new Rect (left + (width + buttonSpaceLeft) * i, top + (height + buttonSpaceTop) * i, width, height), Microphone.devices[i])){
 					StopMicrophone();
-					selectedDevice = Microphone.devices[i].ToString();
+					selectedDevice = Microphone.devices[i];
 					GetMicCaps();
 					StartMicrophone();
 					micSelected = true;
@@ -59,7 +59,7 @@ public class MicControlC : MonoBehaviour {
 			}
 		}
 			if (Microphone.devices.Length < 2  && !micSelected) {
-				selectedDevice = Microphone.devices[0].ToString();
+				selectedDevice = Microphone.devices[0];
 				GetMicCaps();
 				micSelected = true;
 			}
