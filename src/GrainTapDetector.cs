@@ -24,7 +24,7 @@ public class GrainTapDetector : MonoBehaviour {
 		mainGrain.SetActive(true);
 		
 		// These values are per second, as is the fall acceleration below.
-		speed = Random.Range(220.0f, 396.00003f);
+		speed = Random.Range(220.0f, 396.0f);
 		angleSpeed = Random.Range(40.0f, 240.0f);
 		scoreCounter = GameObject.Find("/ScoreCounter").GetComponent<ScoreCounter>();
 		maltGameLogic = GameObject.Find("/GameLogic").GetComponent<MaltGameLogic>();
